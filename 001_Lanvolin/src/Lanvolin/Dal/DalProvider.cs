@@ -136,6 +136,7 @@ namespace Lanvolin.Dal
         /// </summary>
         protected void Load()
         {
+            m_Collection = null;
             if (File.Exists(FilePath))
             {
                 m_Collection = (List<T>)tmsSerialization.DeserializeFromFile(typeof(List<T>), FilePath);
