@@ -64,12 +64,23 @@ namespace Tests
             Assert.DoesNotContain(provider.Collection, item => item.Dirty);
             Assert.False(provider.IsDirty);
 
-            // A removal marks nothing dirty: a plain Save leaves the file alone, Save(true) writes it.
+            // Remove and Clear make a plain Save write the removals.
             provider.Remove(first);
+            Assert.True(provider.IsDirty);
             provider.Save();
-            Assert.Equal(2, new ConfigProvider(path).Collection.Count);
-            provider.Save(true);
+            Assert.False(provider.IsDirty);
             Assert.Single(new ConfigProvider(path).Collection);
+
+            // An edited property marks nothing dirty: a plain Save leaves the file alone, Save(true) writes it.
+            provider.Collection[0].KeyWords = "edited";
+            provider.Save();
+            Assert.Null(Assert.Single(new ConfigProvider(path).Collection).KeyWords);
+            provider.Save(true);
+            Assert.Equal("edited", Assert.Single(new ConfigProvider(path).Collection).KeyWords);
+
+            provider.Clear();
+            provider.Save();
+            Assert.Empty(new ConfigProvider(path).Collection);
         }
 
         [Fact]

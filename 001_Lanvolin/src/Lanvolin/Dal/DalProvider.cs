@@ -18,6 +18,7 @@ namespace Lanvolin.Dal
         private string m_FilePath;
         private string m_DisplayMember;
         private string m_ValueMember;
+        private bool m_ItemsRemoved;
 
         #endregion
 
@@ -65,14 +66,14 @@ namespace Lanvolin.Dal
         }
 
         /// <summary>
-        /// True only when some item is flagged; Remove and Clear set no flag, so removals alone do
-        /// not make Save write.
+        /// True when some item is flagged, or when Remove took an item out or Clear ran since the
+        /// last load or save, so that Save writes the removals.
         /// </summary>
         public bool IsDirty
         {
             get
             {
-                return DirtyRecords.Count > 0;
+                return m_ItemsRemoved || DirtyRecords.Count > 0;
             }
         }
         #endregion
@@ -93,12 +94,13 @@ namespace Lanvolin.Dal
 
         public void Remove(T item)
         {
-            Collection.Remove(item);
+            m_ItemsRemoved |= Collection.Remove(item);
         }
 
         public void Clear()
         {
             Collection.Clear();
+            m_ItemsRemoved = true;
         }
 
         public void Save()
@@ -151,6 +153,7 @@ namespace Lanvolin.Dal
 
         private void UnmarkAsDirty()
         {
+            m_ItemsRemoved = false;
             foreach (T p in DirtyRecords)
             {
                 ((IEntity)p).Dirty = false;
