@@ -197,6 +197,10 @@ namespace Tests
             tmsSerialization.SerializeToFile(new List<string> { "four" }, path);
             Assert.Equal(new List<string> { "four" }, tmsSerialization.DeserializeFromFile(typeof(List<string>), path));
 
+            // A list holding a type the serializer does not expect fails partway: the old file stays.
+            Assert.NotNull(Record.Exception(() => tmsSerialization.SerializeToFile(new List<object> { "five", new Version(1, 0) }, path)));
+            Assert.Equal(new List<string> { "four" }, tmsSerialization.DeserializeFromFile(typeof(List<string>), path));
+
             File.WriteAllText(path, "<!DOCTYPE ArrayOfString [<!ENTITY e \"x\">]><ArrayOfString><string>&e;</string></ArrayOfString>");
             Exception refused = Record.Exception(() => tmsSerialization.DeserializeFromFile(typeof(List<string>), path));
             Assert.IsType<XmlException>(refused.InnerException ?? refused);

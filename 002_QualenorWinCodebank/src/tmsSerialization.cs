@@ -32,16 +32,19 @@ namespace Qualenor.Win.Codebank
 
         public static void SerializeToFile(object deserialized, string filePath)
         {
-            // The old file is removed before the serializer is built, so a failure while building
-            // it leaves no file at the target path.
-            if (File.Exists(filePath))
-            {
-                File.Delete(filePath);
-            }
             XmlSerializer ser = new XmlSerializer(deserialized.GetType());
-            using (StreamWriter writer = new System.IO.StreamWriter(filePath))
+            // Serialized into memory first: the old file is removed only once the new content is
+            // whole, so a failure leaves it as it was.
+            using (MemoryStream buffer = new MemoryStream())
+            using (StreamWriter writer = new System.IO.StreamWriter(buffer))
             {
                 ser.Serialize(writer, deserialized);
+                writer.Flush();
+                if (File.Exists(filePath))
+                {
+                    File.Delete(filePath);
+                }
+                tmsMemoryStream.SaveToFile(buffer, filePath);
             }
         }
     }
