@@ -127,8 +127,8 @@ namespace Qualenor.Win.Codebank
         public static float GetCenterHorizontalPointInParent(SizeF child, SizeF parent, ContentAlignment alignment)
         {
             // center point in parent item.
-            float parentCenterX = parent.Width;
-            float childCenterX = child.Width;
+            float parentWidth = parent.Width;
+            float childWidth = child.Width;
             float outPoint = 0;
             // Left alignments fall through to 0. The offset goes negative when the child is wider
             // than the parent.
@@ -137,13 +137,13 @@ namespace Qualenor.Win.Codebank
                 case ContentAlignment.TopCenter:
                 case ContentAlignment.MiddleCenter:
                 case ContentAlignment.BottomCenter:
-                    outPoint = parentCenterX / 2.0F - childCenterX / 2.0F;
+                    outPoint = parentWidth / 2.0F - childWidth / 2.0F;
                     break;
                 case ContentAlignment.TopRight:
                 case ContentAlignment.MiddleRight:
                 case ContentAlignment.BottomRight:
                     {
-                        outPoint = parentCenterX - childCenterX;
+                        outPoint = parentWidth - childWidth;
                         break;
                     }
             }
@@ -153,8 +153,8 @@ namespace Qualenor.Win.Codebank
         public static float GetCenterVerticalPointInParent(SizeF child, SizeF parent, ContentAlignment alignment)
         {
             // center point in parent item.
-            float parentCenterX = parent.Height;
-            float childCenterX = child.Height;
+            float parentHeight = parent.Height;
+            float childHeight = child.Height;
             float outPoint = 0;
             // Top alignments fall through to 0.
             switch (alignment)
@@ -162,13 +162,13 @@ namespace Qualenor.Win.Codebank
                 case ContentAlignment.MiddleLeft:
                 case ContentAlignment.MiddleCenter:
                 case ContentAlignment.MiddleRight:
-                    outPoint = parentCenterX / 2.0F - childCenterX / 2.0F;
+                    outPoint = parentHeight / 2.0F - childHeight / 2.0F;
                     break;
                 case ContentAlignment.BottomLeft:
                 case ContentAlignment.BottomCenter:
                 case ContentAlignment.BottomRight:
                     {
-                        outPoint = parentCenterX - childCenterX;
+                        outPoint = parentHeight - childHeight;
                         break;
                     }
             }
