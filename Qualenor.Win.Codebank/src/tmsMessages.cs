@@ -27,21 +27,21 @@ namespace Qualenor.Win.Codebank
 
         public static void Error(string message)
         {
-            DialogResult result = ShowMessage(message
+            ShowMessage(message
                 , MessageBoxButtons.OK
                 , MessageBoxIcon.Error);
         }
         
         public static void Info(string message)
         {
-            DialogResult result = ShowMessage(message
+            ShowMessage(message
                 , MessageBoxButtons.OK
                 , MessageBoxIcon.Information);
         }
 
         public static void Warning(string message)
         {
-            DialogResult result = ShowMessage(message
+            ShowMessage(message
                 , MessageBoxButtons.OK
                 , MessageBoxIcon.Warning);
         }
